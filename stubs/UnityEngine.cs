@@ -197,7 +197,7 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        public const float frameTime = 0.02f;
+        const float frameTime = 0.02f;
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static List<GameObject> objects = new List<GameObject>();
         static readonly List<(double due, Action action)> timers = new List<(double, Action)>();
