@@ -17,11 +17,11 @@ public class DogAttackHandler : MonoBehaviour
         }
         if(other.gameObject.tag=="car")
         {
-            // once stops repeat hits; it is cleared 5 s later only when a destructible car was
-            // hit, so a plain car hit keeps it set.
+            // once stops repeat hits; it is cleared 5 s later.
             if (!once)
             {
                 once = true;
+                Invoke("activateonce", 5f);
                 // Only levels 4, 7, 8 and 10 count car hits.
                 if (StaticClass.levelIndex == 4 || StaticClass.levelIndex == 7 || StaticClass.levelIndex == 8 || StaticClass.levelIndex == 10)
                 {
@@ -29,10 +29,8 @@ public class DogAttackHandler : MonoBehaviour
                     {
                         Debug.Log("cars destroyed" + StaticClass.carsdestroyed);
                         car = other.gameObject;
-                        // Destruction is sent 2 s after contact; car is overwritten by any later
-                        // car or tree contact before that.
+                        // Destruction is sent 2 s after contact.
                         Invoke("firebumb", 2f);
-                        Invoke("activateonce", 5f);
                     }
                     else StaticClass.carsdestroyed++;
                 }
@@ -40,12 +38,12 @@ public class DogAttackHandler : MonoBehaviour
         }
         if (other.gameObject.tag == "tree")
         {
-            car = other.gameObject;
+            GameObject tree = other.gameObject;
             // A Rigidbody is added only once, with mass 1, so the player can push the tree over.
             if (other.gameObject.GetComponent<Rigidbody>() == null)
             {
-                car.AddComponent<Rigidbody>();
-                car.GetComponent<Rigidbody>().mass = 1;
+                tree.AddComponent<Rigidbody>();
+                tree.GetComponent<Rigidbody>().mass = 1;
             }
             
         }

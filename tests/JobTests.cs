@@ -253,6 +253,8 @@ public class JobTests
         Assert.False(On("DestructibleCar"));
         Do("wait 3", "touch Player Car", "touch Player Tree");
         Assert.Equal(2, StaticClass.carsdestroyed);
+        Do("wait 5", "touch Player Car");
+        Assert.Equal(3, StaticClass.carsdestroyed);
         var tree = Find("Tree").GetComponent<Rigidbody>();
         Assert.Equal(1, tree.mass);
         tree.mass = 5;
