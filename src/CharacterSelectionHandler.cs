@@ -54,7 +54,7 @@ public class CharacterSelectionHandler : MonoBehaviour {
     /// <summary>
     /// Same overlay clearing as OnEnable, run again after a purchase raises CharactersUnlocked.
     /// </summary>
-    void UnlockCars()
+    void UnlockCharacters()
     {
         for (int i = 0; i < PlayerPrefs.GetInt("CharactersUnlocked"); i++)
         {
@@ -90,7 +90,7 @@ public class CharacterSelectionHandler : MonoBehaviour {
             characterProperties[id].transform.GetChild(0).gameObject.SetActive(false);
             characterProperties[id].transform.GetChild(1).gameObject.SetActive(false);
             characterProperties[id].transform.GetChild(2).gameObject.SetActive(false);
-            UnlockCars();
+            UnlockCharacters();
             return;
         }
         if (id == 2 && PlayerPrefs.GetInt("CurrentCash") >= 1000)
@@ -102,7 +102,7 @@ public class CharacterSelectionHandler : MonoBehaviour {
             characterProperties[id].transform.GetChild(0).gameObject.SetActive(false);
             characterProperties[id].transform.GetChild(1).gameObject.SetActive(false);
             characterProperties[id].transform.GetChild(2).gameObject.SetActive(false);
-            UnlockCars();
+            UnlockCharacters();
             return;
         }
         Debug.Log("Low Cash");
